@@ -42,8 +42,8 @@ public class GameController : MonoBehaviour {
 	}
 	
 	void Update () {
-		// The timer shows seconds since start; died zeroes it only until the next frame.
-		time = Time.time;
+		// The timer counts the seconds since start or since the last death, which zeroes it.
+		time += Time.deltaTime;
 		// The n key skips straight to the next level.
 		if (Input.GetKeyDown("n")) nextLevel();
 		if (Input.GetKeyDown(KeyCode.Escape)) Application.Quit();

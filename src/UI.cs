@@ -28,6 +28,7 @@ public class UI : MonoBehaviour {
 		// Hundredths of a second: 83.456 gives 45.
 		int fraction = (int)(gameController.GetTime() * 100) % 100;
 		textTime = string.Format ("{0:00}:{1:00}:{2:00}",minutes, seconds, fraction);
+		GUI.Label(new Rect(10, 10, Screen.width, Screen.height), textTime, LevelUIFont);
 	}
 
 	void Update () {

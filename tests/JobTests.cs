@@ -140,6 +140,15 @@ public class JobTests : Play {
 	}
 
 	[Fact]
+	public void TheHudShowsDeathsAndATimerThatADeathRestarts() {
+		Frames(90);
+		Assert.StartsWith("00:01:", GUI.drawn[0]);
+		Frames(60, "left");
+		Assert.Equal("1", GameObject.Find("Deaths").GetComponent<TextMesh>().text);
+		Assert.StartsWith("00:00:", GUI.drawn[0]);
+	}
+
+	[Fact]
 	public void LevelTextsFollowProgress() {
 		for (int level = 1; level <= 13; level++) {
 			NextLevel();
