@@ -14,6 +14,8 @@ namespace UnityEngine {
 		public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || Dead(a) && Dead(b);
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => !Dead(o);
+		public override bool Equals(object other) => other is Object o && this == o;
+		public override int GetHashCode() => base.GetHashCode();
 
 		public static void Destroy(GameObject go) {
 			if (!go) return;
