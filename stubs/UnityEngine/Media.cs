@@ -44,7 +44,7 @@ namespace UnityEngine {
 
 	public class Camera : Component {
 		public Color backgroundColor;
-		public static Camera main => GameObject.all.Where(go => go.tag == "MainCamera" && go.activeInHierarchy).Select(go => go.GetComponent<Camera>()).FirstOrDefault(camera => camera != null);
+		public static Camera main => GameObject.Live().OfType<Camera>().FirstOrDefault(camera => camera.tag == "MainCamera");
 	}
 
 	public class Renderer : Component {
