@@ -32,6 +32,7 @@ public class GameController : MonoBehaviour {
 	float time;
 	int level;
 	public bool hasCompleted;
+	bool changingLevel;
 
 	Controller player;
 	CameraFollow cam;
@@ -66,6 +67,9 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void nextLevel() {
+		// One transition at a time: a press during the fade does not count a second level.
+		if (changingLevel) return;
+		changingLevel = true;
 		// Removes the current level and its canvas before the next scene loads.
 		Destroy (GameObject.Find ("Canvas"));
 		Destroy ( GameObject.Find("Level"));
@@ -229,6 +233,7 @@ public class GameController : MonoBehaviour {
 			Camera.main.transform.Rotate(new Vector3(0,0,0.02f));
 			yield return null;
 		}
+		changingLevel = false;
 		// After level 18 the run is complete: state resets and the title scene loads.
 		if (level == 19) {
 			Debug.Log("COMPLETE!");

@@ -104,6 +104,7 @@ public class JobTests : Play {
 
 	[Fact]
 	public void AfterLevelEighteenTheTitleShowsItsSecondText() {
+		GameObject music = GameObject.Find("Music");
 		for (int i = 0; i < 19; i++) NextLevel();
 		Assert.Contains("COMPLETE!", Printed);
 		Assert.Equal(0, Application.loadedLevel);
@@ -114,6 +115,9 @@ public class JobTests : Play {
 		Assert.Equal(84 / 255f, Camera.main.backgroundColor.g, 3);
 		Assert.Equal(0f, cam.rotate);
 		Assert.Equal(1f, cam.bouncyness);
+		// The title's own Music went, so the kept one is the only one.
+		Object.Destroy(music);
+		Assert.Null(GameObject.Find("Music"));
 	}
 
 	[Fact]
