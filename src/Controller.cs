@@ -145,12 +145,10 @@ public class Controller : MonoBehaviour {
 		}
 
 		if (Input.GetAxis ("Horizontal") != 0) {
-			sc = transform.localScale;
 			float dir = Mathf.Sign(Input.GetAxis("Horizontal"));
 			// Only the stored base scale is flipped, so the facing change shows through the next
 			// frame's lerps.
 			scale.x = -dir * Mathf.Abs(scale.x);
-			transform.localScale = sc;
 		} 
 	}
 	
@@ -163,7 +161,7 @@ public class Controller : MonoBehaviour {
 			lockKeys = false;
 		}
 
-		Collider2D groundCheck = (Physics2D.OverlapArea(groundA.transform.position, groundB.transform.position));
+		Collider2D groundCheck = Physics2D.OverlapArea(groundA.transform.position, groundB.transform.position);
 
 		// Without a_accel the step of 10 exceeds every speed cap, so speed is reached in one
 		// frame.
